@@ -22,6 +22,7 @@ namespace ConcertLight.Tests
             {
                 try { Call("Schedule"); return; }
                 catch (WebException) when (tries < 600 && !serve.HasExited) { Thread.Sleep(200); }
+                catch { Dispose(); throw; }
             }
         }
 
