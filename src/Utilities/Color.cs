@@ -1,5 +1,6 @@
 using ConcertLight.ServiceContracts;
 using ConcertLight.DataContracts;
+using System.Linq;
 using System.Web;
 using System.ServiceModel.Activation;
 
@@ -15,14 +16,17 @@ namespace ConcertLight.Utilities
         static Schedule schedule = new Schedule();
         public Color()
         {
-            // Runs on each construction, so each new instance appends these seven entries again.
-            AddColor("#000000", "1");
-            AddColor("#FF0000", "2");
-            AddColor("#FFFF00", "3");
-            AddColor("#FFFFFF", "4");
-            AddColor("#00FF00", "5");
-            AddColor("#0000FF", "6");
-            AddColor("#00FFFF", "7");
+            lock (schedule)
+            {
+                if (schedule.Events.Count > 0) return;
+                AddColor("#000000", "1");
+                AddColor("#FF0000", "2");
+                AddColor("#FFFF00", "3");
+                AddColor("#FFFFFF", "4");
+                AddColor("#00FF00", "5");
+                AddColor("#0000FF", "6");
+                AddColor("#00FFFF", "7");
+            }
 
         }
 
@@ -31,13 +35,15 @@ namespace ConcertLight.Utilities
         {
             // Codes and ticks are stored as given, with no checking, so duplicates and nulls are
             // kept.
-            schedule.Events.Add(new Sequence { Color = colorCode, Tick = tickNumber });
+            lock (schedule)
+                schedule.Events.Add(new Sequence { Color = colorCode, Tick = tickNumber });
         }
 
 
         public Schedule Schedule()
         {
-            return schedule;        
+            lock (schedule)
+                return new Schedule { Events = schedule.Events.ToList() };
         }
     }
 }
